@@ -167,8 +167,8 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
         lalka = 0;			//счетчик строк
         lev = 0;
         // Index is the set number; value is the last answer column, so sets 2 and 3 show two
-        // answers, set 7 five and the rest four.
-        count = new int[] { 0, 4, 2, 2, 4, 4, 4, 5, 4, 4 };
+        // answers, sets 6 and 7 five and the rest four.
+        count = new int[] { 0, 4, 2, 2, 4, 4, 5, 5, 4, 4 };
 		// Identity order before shuffling; count has ten entries, so poryadok covers all ten
 		// question rows.
 		for (int q=0;q<count.Length;q++)
@@ -181,7 +181,7 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
         getLabel("L_name_lev2").text = qName[LEVEL];
         switch (LEVEL)
         {
-            case 1: case 4: case 5: case 6: case 8: case 9:
+            case 1: case 4: case 5: case 8: case 9:
                 // Each question must sit on one line ending in a newline with exactly four
                 // '$'-separated answers; a line with another count or no trailing newline is not
                 // matched and leaves its row empty.
@@ -224,8 +224,8 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
                 getLabel("L_4").renderer.enabled = false;
                 break;
 			
-            case 7:
-                // Set 7 keeps the fifth button, so only lines with five answers match.
+            case 6: case 7:
+                // Sets 6 and 7 keep the fifth button, so only lines with five answers match.
                 Regex reg12 = new Regex(@"([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\n");
                 foreach (Match m1 in reg12.Matches(qwest[LEVEL]))
                 {
@@ -408,8 +408,6 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
 				getSound("right_b").stop();
 				getSound("win").play();
 			}
-			// The result label ends up showing the stored best, not this run's score.
-			getLabel("L_IQ_w").text = string.Empty + PlayerPrefs.GetInt("iqbest" + LEVEL);
         }
         else
         {

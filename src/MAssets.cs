@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MAssets {
+	public static Texture getTexture(string path) {
+		return Resources.Load(path) as Texture;
+	}
+}
