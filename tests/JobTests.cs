@@ -94,7 +94,7 @@ public class JobTests {
 		Play.Answer(true);
 		Assert.Equal(new[] { "right" }, Play.Sounds());
 		Assert.Equal(49, game.scoreNow);
-		Assert.True(UnityEngine.Object.FindObjectsOfType<Scale_onoff>().Any(s => s.transform.localScale.x < 1));
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType<Scale_onoff>(), s => s.transform.localScale.x < 1);
 	}
 
 	[Fact]
