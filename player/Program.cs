@@ -64,6 +64,11 @@ public static class Player {
 		return null;
 	}
 
+	// The sounds started by the last command at a volume above 0.
+	public static string[] Sounds() {
+		return Engine.played.Where(s => s.volume > 0).Select(s => s.name).ToArray();
+	}
+
 	public static void Print() {
 		Console.WriteLine("== " + Engine.scene);
 		Rect view = MApplication.instance.worldViewArea;
@@ -77,7 +82,7 @@ public static class Player {
 		}
 		Console.WriteLine("  buttons: " + string.Join(" ", UnityEngine.Object.FindObjectsOfType<MButton>().Where(b => b.collider2D.enabled)
 			.Select(b => b.alpha < 1 ? b.name + " (alpha " + b.alpha + ")" : b.name)));
-		Console.WriteLine("  sounds: " + string.Join(" ", Engine.played.Where(s => s.volume > 0).Select(s => s.name)));
+		Console.WriteLine("  sounds: " + string.Join(" ", Sounds()));
 		foreach (string drawing in Engine.drawn.Distinct()) {
 			Console.WriteLine("  drawn: " + drawing);
 		}

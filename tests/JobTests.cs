@@ -36,13 +36,13 @@ public class JobTests {
 		Play.Do("click B_setting", "click B_sound");
 		Assert.Equal(0.5f, Play.Find<MButton>("B_sound").alpha);
 		Play.Do("click B_music", "click B_back_S", "click B_play");
-		Assert.Empty(Play.Sounds());
+		Assert.Empty(Player.Sounds());
 		Play.Start(PlayerPrefs.path);
 		Play.Do("click B_play", "click B_setting");
 		Assert.Equal(0.5f, Play.Find<MButton>("B_sound").alpha);
 		Assert.Equal(0.5f, Play.Find<MButton>("B_music").alpha);
 		Play.Do("click B_sound");
-		Assert.Equal(new[] { "Click" }, Play.Sounds());
+		Assert.Equal(new[] { "Click" }, Player.Sounds());
 		Play.Do("key Escape");
 		Assert.Equal("Level", Engine.scene);
 		Assert.Null(GameObject.Find("settingsLayer"));
@@ -84,15 +84,15 @@ public class JobTests {
 		Assert.All(Play.Label("L_0").Split('\n'), line => Assert.True(line.Length <= 31));
 		Play.Answer(true);
 		Assert.Equal((20, "2/10"), (game.scoreNow, Play.Label("L_num")));
-		Assert.Contains("right_b", Play.Sounds());
+		Assert.Contains("right_b", Player.Sounds());
 		Play.Answer(false);
-		Assert.Equal(new[] { "wrong" }, Play.Sounds());
+		Assert.Equal(new[] { "wrong" }, Player.Sounds());
 		Play.Do("wait 12");
 		Play.Answer(true);
 		Assert.Equal(39, game.scoreNow);
 		Play.Do("wait 56");
 		Play.Answer(true);
-		Assert.Equal(new[] { "right" }, Play.Sounds());
+		Assert.Equal(new[] { "right" }, Player.Sounds());
 		Assert.Equal(49, game.scoreNow);
 		Assert.Contains(UnityEngine.Object.FindObjectsOfType<Scale_onoff>(), s => s.transform.localScale.x < 1);
 	}
@@ -119,7 +119,7 @@ public class JobTests {
 		Assert.Equal("Professor", Play.Label("L_IQ_name_w"));
 		Assert.Equal("Your IQ Is Between 160 And 200", Play.Label("L_between"));
 		Assert.Equal("200", Play.Label("L_IQ_w"));
-		Assert.Contains("win_n", Play.Sounds());
+		Assert.Contains("win_n", Player.Sounds());
 		Play.Do("key Escape");
 		Assert.Equal("IQ=200", Play.Label("B_lev_1L_IQ"));
 	}
@@ -133,7 +133,7 @@ public class JobTests {
 		Assert.Equal("Preschooler", Play.Label("L_IQ_name_w"));
 		Assert.Equal("Your IQ Is Between 40 And 80", Play.Label("L_between"));
 		Assert.Equal("60", Play.Label("L_IQ_w"));
-		Assert.Contains("win", Play.Sounds());
+		Assert.Contains("win", Player.Sounds());
 		Assert.Equal(150, PlayerPrefs.GetInt("iqbest4"));
 	}
 

@@ -34,7 +34,6 @@ static class Play {
 
 	public static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 	public static string Label(string name) => Find<MLabel>(name).text;
-	public static string[] Sounds() => Engine.played.Where(s => s.volume > 0).Select(s => s.name).ToArray();
 
 	// The shown question's line of Game.qwest: its first field is the question, and all its
 	// answers are shown.

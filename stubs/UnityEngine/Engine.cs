@@ -58,7 +58,8 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			down = pressed;
 			pressed = null;
-			foreach (MonoBehaviour behaviour in Behaviours())
+			List<MonoBehaviour> behaviours = Behaviours();
+			foreach (MonoBehaviour behaviour in behaviours)
 			{
 				if (!behaviour.started && behaviour.gameObject.activeInHierarchy)
 				{
@@ -66,7 +67,7 @@ namespace UnityEngine
 					Send(behaviour, "Start");
 				}
 			}
-			List<MonoBehaviour> running = Behaviours().Where(b => b.started && b.gameObject.activeInHierarchy).ToList();
+			List<MonoBehaviour> running = behaviours.Where(b => b.started && b.gameObject.activeInHierarchy).ToList();
 			if (clicked != null)
 			{
 				List<MonoBehaviour> targets = clicked.components.OfType<MonoBehaviour>().ToList();
@@ -84,7 +85,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Behaviours()
 		{
-			return objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+			return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 		}
 
 		/// <summary>Calls the message by name, public or not, declared on the class or the nearest base class.</summary>
