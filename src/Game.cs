@@ -81,9 +81,9 @@ A is 5 less than B, B is 2 more than C$A < C$A > C
 A is 4 more than B, B is 3 less than C$A > C$A < C
 A is 3 less than B, B is 3 more than C$A = C$A > C
 A is 4 more than B, B is 7 less than C$A < C$A > C
-A is 3 more than B, B is 5 less than C$A > C$A < C
+A is 3 more than B, B is 5 less than C$A < C$A > C
 A is 9 more than B, B is 5 less than C$A > C$A < C
-A is 3 less than B, B is 4 more than C$A < C$A > C
+A is 3 less than B, B is 4 more than C$A > C$A < C
 ";
 
         qwest[4] =

@@ -130,9 +130,10 @@ public class Settings :MScene
             Menu.isSettings = false;
         };
     }
-    void Update()
+    void LateUpdate()
     {
-        // Escape closes the layer like the back button, but without the click sound.
+        // Escape closes the layer like the back button, but without the click sound. It runs
+        // after every Update, so Menu and Level still see the layer open in this frame.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             settingsLayer.SetActive(false);
@@ -157,8 +158,8 @@ public class VLab : MScene
             float distCovered = (Time.time - startTime) * speed;
             // The fraction grows with elapsed time, e.g. speed 2 and dist 4 gives 0.5 after one
             // second. The lerp starts from the current position, so it closes in faster than
-            // linear, and Lerp clamps the fraction at 1.
-            float fracJourney = distCovered / dist;
+            // linear, and Lerp clamps the fraction at 1. Already at the target, it takes the whole step.
+            float fracJourney = dist == 0 ? 1 : distCovered / dist;
             Ob.transform.position = Vector3.Lerp(Ob.transform.position, v_end, fracJourney);
             if (Vector3.Distance(v_end, Ob.transform.position) <= 0.01) {
                 Ob.transform.position = v_end;
@@ -177,7 +178,7 @@ public class VLab : MScene
         while (safeCount < 2000)
         {
             float distCovered = (Time.time - startTime) * speed;
-            float fracJourney = distCovered / dist;
+            float fracJourney = dist == 0 ? 1 : distCovered / dist;
             Ob.transform.localPosition = Vector3.Lerp(Ob.transform.localPosition, v_end, fracJourney);
             if (Vector3.Distance(v_end, Ob.transform.localPosition) <= 0.01)
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +27,10 @@ public class JobTests {
 		Play.Do("click B_setting", "key Escape");
 		Assert.False(Engine.quit);
 		Assert.Null(GameObject.Find("settingsLayer"));
+		Play.Do("click B_setting");
+		Play.Reverse();
+		Play.Do("key Escape");
+		Assert.False(Engine.quit);
 		Play.Do("key Escape");
 		Assert.True(Engine.quit);
 	}
@@ -43,6 +48,7 @@ public class JobTests {
 		Assert.Equal(0.5f, Play.Find<MButton>("B_music").alpha);
 		Play.Do("click B_sound");
 		Assert.Equal(new[] { "Click" }, Player.Sounds());
+		Play.Reverse();
 		Play.Do("key Escape");
 		Assert.Equal("Level", Engine.scene);
 		Assert.Null(GameObject.Find("settingsLayer"));
@@ -103,7 +109,12 @@ public class JobTests {
 		for (int set = 1; set <= 9; set++) {
 			Play.Set(set);
 			for (int question = 0; question < 10; question++) {
-				Assert.NotNull(Play.Line());
+				string[] line = Play.Line();
+				Assert.NotNull(line);
+				// Sets 2 and 3: the right answer is the one that the two differences give.
+				Match sum = Regex.Match(line[0], @"A is (\d+) (more|less) than B, B is (\d+) (more|less)");
+				int a = sum.Success ? int.Parse(sum.Groups[1].Value) * (sum.Groups[2].Value == "more" ? 1 : -1) + int.Parse(sum.Groups[3].Value) * (sum.Groups[4].Value == "more" ? 1 : -1) : 0;
+				if (sum.Success) Assert.Equal(a > 0 ? "A > C" : a < 0 ? "A < C" : "A = C", line[1].Trim());
 				Assert.NotEqual(0, Play.Right());
 				Play.Answer(true);
 			}
@@ -293,6 +304,9 @@ public class JobTests {
 		foreach (IEnumerator move in new[] { lab.transLERP(play, new Vector3(2, 1, 0), 4), lab.transLERPlocal(play, new Vector3(-1, 0, 0), 4) }) {
 			while (move.MoveNext()) Engine.Frame(0.01f);
 		}
+		Assert.Equal(-1f, play.transform.position.x);
+		Assert.False(lab.transLERP(play, play.transform.position, 4).MoveNext());
+		Assert.False(lab.transLERPlocal(play, play.transform.localPosition, 4).MoveNext());
 		Assert.Equal(-1f, play.transform.position.x);
 		GameObject parent = lab.GF("B_setting");
 		parent.transform.localScale = new Vector3(2, 2, 1);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -31,6 +32,9 @@ static class Play {
 		Engine.Load("Game");
 		Engine.Frame(Player.frame);
 	}
+
+	// Unity keeps no fixed Update order between scripts: this sends to the last-built objects first.
+	public static void Reverse() => ((List<GameObject>)typeof(Engine).GetField("objects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Reverse();
 
 	public static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 	public static string Label(string name) => Find<MLabel>(name).text;

@@ -1,6 +1,6 @@
 // Stands in for the Unity engine's player loop: loads a scene through the builder registered under
-// its name, sends Start, Update, OnGUI, OnMouseDown and OnMouseUp to the behaviours, and delivers
-// clicks and key presses.
+// its name, sends Start, Update, LateUpdate, OnGUI, OnMouseDown and OnMouseUp to the behaviours, and
+// delivers clicks and key presses.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -76,6 +76,7 @@ namespace UnityEngine
 				targets.ForEach(b => Send(b, "OnMouseUp"));
 			}
 			running.ForEach(b => Send(b, "Update"));
+			running.ForEach(b => Send(b, "LateUpdate"));
 			drawn.Clear();
 			running.ForEach(b => Send(b, "OnGUI"));
 			down = null;
