@@ -158,7 +158,8 @@ public class VLab : MScene
             float distCovered = (Time.time - startTime) * speed;
             // The fraction grows with elapsed time, e.g. speed 2 and dist 4 gives 0.5 after one
             // second. The lerp starts from the current position, so it closes in faster than
-            // linear, and Lerp clamps the fraction at 1. Already at the target, it takes the whole step.
+            // linear, and Lerp clamps the fraction at 1. Already at the target, it takes the whole
+            // step.
             float fracJourney = dist == 0 ? 1 : distCovered / dist;
             Ob.transform.position = Vector3.Lerp(Ob.transform.position, v_end, fracJourney);
             if (Vector3.Distance(v_end, Ob.transform.position) <= 0.01) {

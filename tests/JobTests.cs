@@ -113,8 +113,10 @@ public class JobTests {
 				Assert.NotNull(line);
 				// Sets 2 and 3: the right answer is the one that the two differences give.
 				Match sum = Regex.Match(line[0], @"A is (\d+) (more|less) than B, B is (\d+) (more|less)");
-				int a = sum.Success ? int.Parse(sum.Groups[1].Value) * (sum.Groups[2].Value == "more" ? 1 : -1) + int.Parse(sum.Groups[3].Value) * (sum.Groups[4].Value == "more" ? 1 : -1) : 0;
-				if (sum.Success) Assert.Equal(a > 0 ? "A > C" : a < 0 ? "A < C" : "A = C", line[1].Trim());
+				if (sum.Success) {
+					int a = int.Parse(sum.Groups[1].Value) * (sum.Groups[2].Value == "more" ? 1 : -1) + int.Parse(sum.Groups[3].Value) * (sum.Groups[4].Value == "more" ? 1 : -1);
+					Assert.Equal(a > 0 ? "A > C" : a < 0 ? "A < C" : "A = C", line[1].Trim());
+				}
 				Assert.NotEqual(0, Play.Right());
 				Play.Answer(true);
 			}
