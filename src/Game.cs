@@ -12,14 +12,14 @@ public class Game : MScene
     /// Row per question: column 0 is the question, column 1 the correct answer, the rest are
     /// distractors; only count[LEVEL]+1 columns are filled.
     /// </summary>
-    public string[,] otvet = new string[10, 6];
+    public string[,] answers = new string[10, 6];
 	public string[] qName = new string[10];
-	public int[]	poryadok = new int[10];
-    static public string[] qwest = new string[10];
+	public int[]	order = new int[10];
+    static public string[] questions = new string[10];
     public GameObject pauselayer;
     public GameObject winlayer;
     static public string[] iqName = new string[5];
-    public int lalka, lev;
+    public int row, questionIndex;
     public int[]  count;
     static public int LEVEL = 1;
 	public int scoreNow;
@@ -47,7 +47,7 @@ public class Game : MScene
 		qName[8] = "Phrases";
 		qName[9] = "Numbers";
 
-        qwest[1] =
+        questions[1] =
             @"Sum and product of four integers are 8.$1142$2222$1122$1111
 				Seven brothers have a one sister. How much is the total?$8$14$10$11
 				Gothic is an artistic style of … centuries.$XII-XV$XI$XVI-XVII$XVIII-XIX
@@ -60,7 +60,7 @@ public class Game : MScene
 				In wchich pair the sequence of letters is identical?$chiuchiuse chiuchiuse$klokofresie klokofresle$ioerathtghf ioeratntghf$kusaqqwe kusaerqwe
 				";
 
-        qwest[2] =
+        questions[2] =
             @"A is 9 more than B, B is 4 less than C$A > C$ A < C
 A is 3 more than B, B is 6 less than C$A < C$A > C
 A is 4 more than B, B is 3 less than C$A > C$A < C
@@ -73,7 +73,7 @@ A is 10 less than B, B is 3 more than C$A < C$A > C
 A is 2 less than B, B is 8 more than C$A > C$A < C
 ";
 
-        qwest[3] =
+        questions[3] =
             @"A is 3 less than B, B is 4 more than C$A > C$A < C
 A is 2 more than B, B is 5 less than C$A < C$A > C
 A is 5 less than B, B is 6 more than C$A > C$A < C
@@ -86,7 +86,7 @@ A is 9 more than B, B is 5 less than C$A > C$A < C
 A is 3 less than B, B is 4 more than C$A > C$A < C
 ";
 
-        qwest[4] =
+        questions[4] =
             @"Find the odd word out$paper$mouse$tree$man
 Find the odd word out$wood$chair$table$cupboard
 Find the odd word out$chest$ear$lip$nose
@@ -99,7 +99,7 @@ Find the odd word out$milk$cheese$butter$yoghurt
 Find the odd word out$pond$brook$stream$river
 ";
 
-        qwest[5] =
+        questions[5] =
             @"Find the odd word out$trumpet$guitar$violin$harp
 Find the odd word out$31st June 1999$29th February 2000$29th April 1998$31st August 1997
 Find the odd word out$guitar$trumpet$bugle$flute
@@ -112,7 +112,7 @@ Find the odd word out$shield$arrow$dagger$spear
 Find the odd word out$water$pool$pond$lake
 ";
 
-        qwest[6] =
+        questions[6] =
             @"Garden$ground$plants$gardener$fence$dog
 River$riverside$water$fisher$fish$ooze
 City$buildings$streets$bicycle$car$crowd
@@ -125,7 +125,7 @@ Newspaper$paper$editor$true$crossword$incident
 Game$players$rules$punishment$cards$dibs
 ";
 
-        qwest[7] =
+        questions[7] =
             @"Patriotism$homeland$human$city$friends$family
 Love$human$feelings$rose$wedding$date
 Hospital$doctor$sick$injections$thermometer$room
@@ -138,7 +138,7 @@ Book$paper$text$drawings$story$table of content
 War$battle$soldiers$shotgun$cannon$plane
 ";
 
-        qwest[8] =
+        questions[8] =
             @"At the end of a banquet 10 people shake hands with each other. How many handshakes will there be in total?$45$20$100$90
 The day before the day before yesterday is three days after Saturday. What day is it today?$Friday$Thursday$Wednesday$Tuesday
 Which number should come next in the series$21$27$8$11
@@ -151,7 +151,7 @@ At a conference, 12 members shook hands with each other before & after the meeti
 Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
 ";
 
-        qwest[9] =
+        questions[9] =
             @"2, 7, 14, 23, ?, 47$34$28$31$38
 4, 6, 12, 14, 28, 30, ?$60$62$64$32
 4, 9, 13, 22, 35, ?$57$70$63$75
@@ -164,18 +164,18 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
 3, 7, 15, 31, 63, ?$127$142$158$89
 ";
 
-        lalka = 0;			//счетчик строк
-        lev = 0;
+        row = 0;			//счетчик строк
+        questionIndex = 0;
         // Index is the set number; value is the last answer column, so sets 2 and 3 show two
         // answers, sets 6 and 7 five and the rest four.
         count = new int[] { 0, 4, 2, 2, 4, 4, 5, 5, 4, 4 };
-		// Identity order before shuffling; count has ten entries, so poryadok covers all ten
+		// Identity order before shuffling; count has ten entries, so order covers all ten
 		// question rows.
 		for (int q=0;q<count.Length;q++)
-		poryadok[q]=q;
+		order[q]=q;
         scoreNow = 0;
 		time=0;
-        randINT(poryadok);
+        randOrder(order);
 
         getLabel("L_name_lev").text = qName[LEVEL];
         getLabel("L_name_lev2").text = qName[LEVEL];
@@ -186,15 +186,15 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
                 // '$'-separated answers; a line with another count or no trailing newline is not
                 // matched and leaves its row empty.
                 Regex reg10 = new Regex(@"([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\n");
-                foreach (Match m1 in reg10.Matches(qwest[LEVEL]))
+                foreach (Match m1 in reg10.Matches(questions[LEVEL]))
                 {
-                    otvet[lalka, 0] = m1.Groups[1].Value;
-                    otvet[lalka, 1] = m1.Groups[2].Value;
-                    otvet[lalka, 2] = m1.Groups[3].Value;
-                    otvet[lalka, 3] = m1.Groups[4].Value;
-                    otvet[lalka, 4] = m1.Groups[5].Value;
-                    print(otvet[lalka, 0] + " = " + otvet[lalka, 1]);
-                    lalka++;
+                    answers[row, 0] = m1.Groups[1].Value;
+                    answers[row, 1] = m1.Groups[2].Value;
+                    answers[row, 2] = m1.Groups[3].Value;
+                    answers[row, 3] = m1.Groups[4].Value;
+                    answers[row, 4] = m1.Groups[5].Value;
+                    print(answers[row, 0] + " = " + answers[row, 1]);
+                    row++;
                 }
                 getButton("B_5").renderer.enabled = false;
                 getButton("B_5").collider2D.enabled = false;
@@ -205,13 +205,13 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
                 // Comparison sets take exactly two answers, so the third to fifth buttons and
                 // labels are hidden and made unclickable.
                 Regex reg11 = new Regex(@"([^$]+)\$([^$]+)\$([^$]+)\n");
-                foreach (Match m1 in reg11.Matches(qwest[LEVEL]))
+                foreach (Match m1 in reg11.Matches(questions[LEVEL]))
                 {
-                    otvet[lalka, 0] = m1.Groups[1].Value;
-                    otvet[lalka, 1] = m1.Groups[2].Value;
-                    otvet[lalka, 2] = m1.Groups[3].Value;
-                    print(otvet[lalka, 0] + " = " + otvet[lalka, 1]);
-                    lalka++;
+                    answers[row, 0] = m1.Groups[1].Value;
+                    answers[row, 1] = m1.Groups[2].Value;
+                    answers[row, 2] = m1.Groups[3].Value;
+                    print(answers[row, 0] + " = " + answers[row, 1]);
+                    row++;
                 }
                 getButton("B_5").renderer.enabled = false;
                 getButton("B_5").collider2D.enabled = false;
@@ -227,16 +227,16 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
             case 6: case 7:
                 // Sets 6 and 7 keep the fifth button, so only lines with five answers match.
                 Regex reg12 = new Regex(@"([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\n");
-                foreach (Match m1 in reg12.Matches(qwest[LEVEL]))
+                foreach (Match m1 in reg12.Matches(questions[LEVEL]))
                 {
-                    otvet[lalka, 0] = m1.Groups[1].Value;
-                    otvet[lalka, 1] = m1.Groups[2].Value;
-                    otvet[lalka, 2] = m1.Groups[3].Value;
-                    otvet[lalka, 3] = m1.Groups[4].Value;
-                    otvet[lalka, 4] = m1.Groups[5].Value;
-                    otvet[lalka, 5] = m1.Groups[6].Value;
-                    print(otvet[lalka, 0] + " = " + otvet[lalka, 1]);
-                    lalka++;
+                    answers[row, 0] = m1.Groups[1].Value;
+                    answers[row, 1] = m1.Groups[2].Value;
+                    answers[row, 2] = m1.Groups[3].Value;
+                    answers[row, 3] = m1.Groups[4].Value;
+                    answers[row, 4] = m1.Groups[5].Value;
+                    answers[row, 5] = m1.Groups[6].Value;
+                    print(answers[row, 0] + " = " + answers[row, 1]);
+                    row++;
                 }
                 break;
 
@@ -255,8 +255,8 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
         }
         getLabel("L_name_lev2").renderer.sortingOrder = 7;
 
-		// Fills the first question only after otvet and the shuffled order are ready.
-		VIVOD();		
+		// Fills the first question only after answers and the shuffled order are ready.
+		showQuestion();		
 
         getButton("B_pause").onClick = (a)
                 =>
@@ -279,7 +279,7 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
     {
 		// The answer is judged by comparing the label text with column 1, so two identical answer
 		// strings in one question would both count as correct.
-		if (getLabel("L_" + num).text == otvet[poryadok[lev], 1])
+		if (getLabel("L_" + num).text == answers[order[questionIndex], 1])
 		{
 			// Each correct answer is worth 10 plus a speed bonus of 10 down to 1 in 5-second
 			// steps; e.g. 12 s gives 10+9 = 19, and 60 s gives 10. The maximum over ten questions
@@ -356,8 +356,8 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
 		}
 		// The timer restarts for every question, right or wrong.
 		time=0;
-        // lev is zero-based, so the set ends after the tenth answer (lev 9).
-        if (lev >= 9)
+        // questionIndex is zero-based, so the set ends after the tenth answer (questionIndex 9).
+        if (questionIndex >= 9)
         {  			
             winlayer.SetActive(true);
             getLabel("L_name_lev_w").text = qName[LEVEL];
@@ -411,19 +411,19 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
         }
         else
         {
-            lev++;
-            // Shown as one-based, e.g. lev 3 displays "4/10".
-            getLabel("L_num").text = lev+1 + "/10";
-			VIVOD();
+            questionIndex++;
+            // Shown as one-based, e.g. questionIndex 3 displays "4/10".
+            getLabel("L_num").text = questionIndex+1 + "/10";
+			showQuestion();
             GameObject.Find("B_"+num).GetComponent<Scale_onoff>().close=true;
 		}
     }
-	void VIVOD()
+	void showQuestion()
 	{
 		// Inclusive bound: fills L_0 with the question and L_1..L_count with answers.
 		for (int q=0;q<=count[LEVEL];q++)
 		{
-			getLabel("L_" + q).text=otvet[poryadok[lev],q];
+			getLabel("L_" + q).text=answers[order[questionIndex],q];
 		}
 		// Wraps the question text before the answers are shuffled.
 		getLabel("L_0").text=createQuestionString(getLabel("L_0").text);
@@ -441,30 +441,30 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
     /// Shuffles only the label texts by n*n random swaps; the correct answer is found later by
     /// text, so its position does not matter.
     /// </summary>
-    void randAns(params MLabel[] mas)
+    void randAns(params MLabel[] labels)
     {
-        for (int j = 0; j < mas.Length * mas.Length; j++)
+        for (int j = 0; j < labels.Length * labels.Length; j++)
         {
-            int i1 = UnityEngine.Random.Range(0, mas.Length);
-            int i2 = UnityEngine.Random.Range(0, mas.Length);
-            string q = mas[i1].text;
-            mas[i1].text = mas[i2].text;
-            mas[i2].text = q;
+            int i1 = UnityEngine.Random.Range(0, labels.Length);
+            int i2 = UnityEngine.Random.Range(0, labels.Length);
+            string q = labels[i1].text;
+            labels[i1].text = labels[i2].text;
+            labels[i2].text = q;
         }
     }
 	/// <summary>
 	/// n random swaps of question indices; the result is always a permutation, though not a uniform
 	/// one.
 	/// </summary>
-	void randINT(int[] mas)
+	void randOrder(int[] indices)
     {
-        for (int j = 0; j < mas.Length; j++)
+        for (int j = 0; j < indices.Length; j++)
         {
-            int i1 = UnityEngine.Random.Range(0, mas.Length);
-            int i2 = UnityEngine.Random.Range(0, mas.Length);            
-            int q = mas[i1];
-            mas[i1] = mas[i2];
-            mas[i2] = q;
+            int i1 = UnityEngine.Random.Range(0, indices.Length);
+            int i2 = UnityEngine.Random.Range(0, indices.Length);            
+            int q = indices[i1];
+            indices[i1] = indices[i2];
+            indices[i2] = q;
         }
     }
 	/// <summary>

@@ -39,12 +39,12 @@ static class Play {
 	public static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 	public static string Label(string name) => Find<MLabel>(name).text;
 
-	// The shown question's line of Game.qwest: its first field is the question, and all its
+	// The shown question's line of Game.questions: its first field is the question, and all its
 	// answers are shown.
 	public static string[] Line() {
 		string shown = Label("L_0").Replace("\n", "").Trim();
 		string[] answers = Enumerable.Range(1, 5).Where(i => Find<MLabel>("L_" + i).renderer.enabled).Select(i => Label("L_" + i)).ToArray();
-		return Game.qwest[Game.LEVEL].Split('\n').Select(l => l.Split('$'))
+		return Game.questions[Game.LEVEL].Split('\n').Select(l => l.Split('$'))
 			.FirstOrDefault(f => f[0].Trim() == shown && f.Skip(1).All(answers.Contains));
 	}
 
