@@ -185,14 +185,14 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
                 // Each question must sit on one line ending in a newline with exactly four
                 // '$'-separated answers; a line with another count or no trailing newline is not
                 // matched and leaves its row empty.
-                Regex reg10 = new Regex(@"([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\n");
-                foreach (Match m1 in reg10.Matches(questions[LEVEL]))
+                Regex fourAnswers = new Regex(@"([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\n");
+                foreach (Match match in fourAnswers.Matches(questions[LEVEL]))
                 {
-                    answers[row, 0] = m1.Groups[1].Value;
-                    answers[row, 1] = m1.Groups[2].Value;
-                    answers[row, 2] = m1.Groups[3].Value;
-                    answers[row, 3] = m1.Groups[4].Value;
-                    answers[row, 4] = m1.Groups[5].Value;
+                    answers[row, 0] = match.Groups[1].Value;
+                    answers[row, 1] = match.Groups[2].Value;
+                    answers[row, 2] = match.Groups[3].Value;
+                    answers[row, 3] = match.Groups[4].Value;
+                    answers[row, 4] = match.Groups[5].Value;
                     print(answers[row, 0] + " = " + answers[row, 1]);
                     row++;
                 }
@@ -204,12 +204,12 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
             case 2: case 3:
                 // Comparison sets take exactly two answers, so the third to fifth buttons and
                 // labels are hidden and made unclickable.
-                Regex reg11 = new Regex(@"([^$]+)\$([^$]+)\$([^$]+)\n");
-                foreach (Match m1 in reg11.Matches(questions[LEVEL]))
+                Regex twoAnswers = new Regex(@"([^$]+)\$([^$]+)\$([^$]+)\n");
+                foreach (Match match in twoAnswers.Matches(questions[LEVEL]))
                 {
-                    answers[row, 0] = m1.Groups[1].Value;
-                    answers[row, 1] = m1.Groups[2].Value;
-                    answers[row, 2] = m1.Groups[3].Value;
+                    answers[row, 0] = match.Groups[1].Value;
+                    answers[row, 1] = match.Groups[2].Value;
+                    answers[row, 2] = match.Groups[3].Value;
                     print(answers[row, 0] + " = " + answers[row, 1]);
                     row++;
                 }
@@ -226,15 +226,15 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
 			
             case 6: case 7:
                 // Sets 6 and 7 keep the fifth button, so only lines with five answers match.
-                Regex reg12 = new Regex(@"([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\n");
-                foreach (Match m1 in reg12.Matches(questions[LEVEL]))
+                Regex fiveAnswers = new Regex(@"([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\$([^$]+)\n");
+                foreach (Match match in fiveAnswers.Matches(questions[LEVEL]))
                 {
-                    answers[row, 0] = m1.Groups[1].Value;
-                    answers[row, 1] = m1.Groups[2].Value;
-                    answers[row, 2] = m1.Groups[3].Value;
-                    answers[row, 3] = m1.Groups[4].Value;
-                    answers[row, 4] = m1.Groups[5].Value;
-                    answers[row, 5] = m1.Groups[6].Value;
+                    answers[row, 0] = match.Groups[1].Value;
+                    answers[row, 1] = match.Groups[2].Value;
+                    answers[row, 2] = match.Groups[3].Value;
+                    answers[row, 3] = match.Groups[4].Value;
+                    answers[row, 4] = match.Groups[5].Value;
+                    answers[row, 5] = match.Groups[6].Value;
                     print(answers[row, 0] + " = " + answers[row, 1]);
                     row++;
                 }
@@ -245,8 +245,7 @@ Forest is to tree as tree is to ?$leaf$branch$mangrove$plant
         }
         // All labels are raised above the default layer, then the repeated set title is placed
         // just below them.
-        MLabel[] label1 = FindObjectsOfType(typeof(MLabel)) as MLabel[];
-        foreach (MLabel label in label1)
+        foreach (MLabel label in FindObjectsOfType<MLabel>())
         {
             if (label.renderer != null)
             {

@@ -14,8 +14,7 @@ public class Level : MScene
 		base.InitGui();
         settingsLayer.SetActive(false);
 		Time.timeScale = 1;
-        MLabel[] label1 = FindObjectsOfType(typeof(MLabel)) as MLabel[];
-        foreach (MLabel label in label1)
+        foreach (MLabel label in FindObjectsOfType<MLabel>())
         {
             if (label.renderer != null)
             {

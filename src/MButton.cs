@@ -24,7 +24,7 @@ public class MButton : MUIComponent {
 	}
 
 	void OnMouseUp() {
-		gameObject.renderer.material.color = new Color(baseColor.r*1.0f, baseColor.g*1.0f, baseColor.b*1.0f);
+		gameObject.renderer.material.color = new Color(baseColor.r, baseColor.g, baseColor.b);
 		// Unity calls OnMouseUp even when released off the button, so onClick fires then too.
 		if (onClick != null) {
 			onClick(this);

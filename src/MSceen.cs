@@ -211,8 +211,7 @@ public class VLab : MScene
         Vector3 _topRight = Camera.main.ViewportToWorldPoint(new Vector3(1, 1, Camera.main.nearClipPlane));
         float screenWidthInWorldUnits = (_bottomRight - _bottomLeft).magnitude;
         float screenHeightInWorldUnits = (_topRight - _bottomRight).magnitude;
-        Vector2 _newVector = new Vector2(screenWidthInWorldUnits, screenHeightInWorldUnits);
-        return _newVector;
+        return new Vector2(screenWidthInWorldUnits, screenHeightInWorldUnits);
     }
     
     public Color FCOLOR(int r, int g, int b)

@@ -59,7 +59,7 @@ public class MScene : MonoBehaviour
 		// resize back
 		if(back != null)
 		{
-			MSprite s = back.GetComponent(typeof(MSprite)) as MSprite;
+			MSprite s = back.GetComponent<MSprite>();
 			s.scaleX = s.scaleY = 1;
 			// Using the larger of the two ratios makes the sprite cover the whole view area,
 			// cropping one axis: an area 20×10 with a 10×10 sprite gives max(2, 1) = 2.
@@ -97,26 +97,26 @@ public class MScene : MonoBehaviour
 	public MButton getButton(string name)
 	{
 		// The name must match an active object, or GameObject.Find returns null and this throws.
-		return (MButton) GameObject.Find (name).GetComponent<MButton>();
+		return GameObject.Find (name).GetComponent<MButton>();
 	}
 	
 	public MLabel getLabel(string name)
 	{
-		return (MLabel) GameObject.Find (name).GetComponent<MLabel>();
+		return GameObject.Find (name).GetComponent<MLabel>();
 	}
 	
 	public MSprite getSprite(string name)
 	{
-		return (MSprite) GameObject.Find (name).GetComponent<MSprite>();
+		return GameObject.Find (name).GetComponent<MSprite>();
 	}
 	
 	public MSound getSound(string name)
 	{
-		return (MSound) GameObject.Find (name).GetComponent<MSound>();
+		return GameObject.Find (name).GetComponent<MSound>();
 	}
 	
 	public MSlider getSlider(string name)
 	{
-		return (MSlider) GameObject.Find (name).GetComponent<MSlider>();
+		return GameObject.Find (name).GetComponent<MSlider>();
 	}
 }

@@ -94,11 +94,6 @@ namespace UnityEngine
 		public Renderer renderer => gameObject.renderer;
 		public Collider2D collider2D => gameObject.collider2D;
 
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
-		}
-
 		public T GetComponent<T>() where T : Component
 		{
 			return gameObject.GetComponent<T>();
