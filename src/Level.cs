@@ -7,7 +7,7 @@ public class Level : MScene
 {
 	public GameObject settingsLayer;
 	int counter;
-	int summ;
+	int sum;
 	int avg;
 	protected override void InitGui()
 	{
@@ -22,7 +22,7 @@ public class Level : MScene
             }
         }  
 		counter=0;
-		summ=0;
+		sum=0;
         // Filled here too because the Game scene may not have run yet in this session.
         Game.iqName[0] = "Kindergartener";
         Game.iqName[1] = "Preschooler";
@@ -40,7 +40,7 @@ public class Level : MScene
             else
             {
                 getLabel("B_lev_" + i + "L_IQ").text = "IQ=" + PlayerPrefs.GetInt("iqbest" + i);
-            	summ+=PlayerPrefs.GetInt("iqbest" + i);
+            	sum+=PlayerPrefs.GetInt("iqbest" + i);
 				counter++;
             }
 
@@ -48,7 +48,7 @@ public class Level : MScene
 		if (counter>0)
 		{	
 		// Integer division rounds down, e.g. 150 and 125 average to 137.
-		avg=summ/counter;
+		avg=sum/counter;
 			getLabel ("L_IQ_A").text=string.Empty+avg;
 		}
 		else

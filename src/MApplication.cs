@@ -51,8 +51,8 @@ public class MApplication {
 			
 			try
 			{
-				TextAsset xmlAsset = Resources.Load(file) as TextAsset;
-					return bool.Parse(xmlAsset.text);
+				TextAsset textAsset = Resources.Load(file) as TextAsset;
+					return bool.Parse(textAsset.text);
 			}
 			catch
 			{

@@ -11,11 +11,11 @@ public class MLabel : MUIComponent {
 	void Start()
 	{
 
-		LAY();
+		applyLayer();
 
 	}
 
-	public void LAY()
+	public void applyLayer()
 	{
 				// Sorting is applied only when a layer name is set; otherwise the renderer keeps
 				// its own.
@@ -29,8 +29,8 @@ public class MLabel : MUIComponent {
 
 
 	/// <summary>
-	/// These change the renderer only, not Lname/Lorder, so a later LAY() puts the field values
-	/// back.
+	/// These change the renderer only, not Lname/Lorder, so a later applyLayer() puts the field
+	/// values back.
 	/// </summary>
 	public string lname {
 		get {

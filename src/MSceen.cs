@@ -191,15 +191,15 @@ public class VLab : MScene
         }
     }
     
-    public GameObject INSTA(GameObject prefab,GameObject path_ob,Vector3 position ,float scale_k,string name_ob){
-        GameObject newGame = Instantiate(prefab) as GameObject;
+    public GameObject INSTA(GameObject prefab,GameObject parent,Vector3 position ,float scale_k,string name_ob){
+        GameObject newObject = Instantiate(prefab) as GameObject;
         // The parent is set first, so scale_k is relative to the parent, while position is in
         // world space.
-        newGame.transform.parent = path_ob.transform;
-        newGame.transform.localScale = Vector3.one*scale_k;
-        newGame.transform.position = position;
-        newGame.name = name_ob;
-        return newGame;
+        newObject.transform.parent = parent.transform;
+        newObject.transform.localScale = Vector3.one*scale_k;
+        newObject.transform.position = position;
+        newObject.name = name_ob;
+        return newObject;
     }
     
     public Vector2 ScreenSizeInWorldCoords()

@@ -287,7 +287,7 @@ public class JobTests {
 		Engine.Frame(Player.frame);
 		Assert.Equal(("ui", 3, "IQ", 2f, 0f), (label.lname, label.layer, label.text, label.textSize, label.textColor.g));
 		label.layer = 5;
-		label.LAY();
+		label.applyLayer();
 		Assert.Equal(3, label.layer);
 		GameObject slider = new GameObject("S_volume");
 		slider.AddComponent<Renderer>();
